@@ -127,6 +127,7 @@ public class DoorsScript : MonoBehaviour {
                 doorOpennedInside = true;
 
             }
+            StartCoroutine(CloseDoor());
         }
     }
 

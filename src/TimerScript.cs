@@ -153,8 +153,10 @@ public class TimerScript : MonoBehaviour
     }
     public void StartBeep()
     {
+        beepSound.Play();
     }
     public void StopBeep()
     {
+        beepSound.Stop();
     }
 }

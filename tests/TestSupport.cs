@@ -17,3 +17,20 @@ public abstract class EngineTest : IDisposable
 
     public void Dispose() { Console.SetOut(previous); }
 }
+
+/// <summary>Starts the Game scene of a mission, as Mission Select and the loading screen would.</summary>
+public abstract class MissionTest : EngineTest
+{
+    protected static GameScene Mission(int mission)
+    {
+        Scenes.Boot("Game", mission);
+        UnityEngine.Engine.Frame();
+        return Scenes.Game;
+    }
+
+    /// <summary>Reports a contact the way the engine would: message sent to receiver, about other.</summary>
+    protected static void Touch(UnityEngine.Component receiver, string message, UnityEngine.Component other)
+    {
+        receiver.gameObject.SendMessage(message, other as UnityEngine.Collider ?? other.GetComponent<UnityEngine.Collider>());
+    }
+}
