@@ -229,15 +229,13 @@ public static class Scenes
         gm.handTutorial = Obj("Hand Tutorial");
         gm.coverSpotEffect = Obj("Thermal Camo");
 
-        GameplaySettingsManager settings = s.settings = Add<GameplaySettingsManager>("Gameplay Settings", gm.PausePanel.gameObject);
+        GameplaySettingsManager settings = s.settings = Add<GameplaySettingsManager>("Gameplay Settings");
         settings.recommendedSettingsText = Label("Recommended Settings", gm.PausePanel.gameObject);
         settings.soundLevel = Add<Image>("Sound Level", gm.PausePanel.gameObject);
         settings.musicLevel = Add<Image>("Music Level", gm.PausePanel.gameObject);
         settings.lowBtn = Add<Toggle>("Low", gm.PausePanel.gameObject);
         settings.mediumBtn = Add<Toggle>("Medium", gm.PausePanel.gameObject);
         settings.highBtn = Add<Toggle>("High", gm.PausePanel.gameObject);
-        // The pause panel starts hidden, yet its settings script must have started for the pause.
-        settings.transform.parent = null;
 
         s.objectives = Add<ObjectivesScript>("Objectives");
         s.objectives.objectiveImage = Add<Animator>("Objective Banner");
