@@ -196,6 +196,35 @@ public class CharacterTests : MissionTest
     }
 
     [Fact]
+    public void AGuardsComboPlaysTheSecondHitOnlyAfterExactlyTwo()
+    {
+        GameScene game = Mission(4);
+        Animator animator = game.fighter.GetComponent<Animator>();
+        game.fighter.CheckForCombo();
+        Assert.Equal(1, animator.GetInteger("HitCount"));
+        game.fighter.CheckForCombo();
+        game.fighter.CheckForNextShot();
+        Assert.Equal(2, animator.GetInteger("HitCount"));
+        for (int hit = 0; hit < 3; hit++) game.fighter.CheckForCombo();
+        game.fighter.CheckForNextShot();
+        Assert.Equal(0, animator.GetInteger("HitCount"));
+    }
+
+    [Fact]
+    public void CrackingTheNeckInMissionFiveRemovesItsFailTrigger()
+    {
+        GameScene game = Mission(5);
+        int deaths = 0;
+        game.guard.onDeath.AddListener(() => deaths++);
+        game.control.movementStick.SetActive(false);
+        game.guard.CrackTheNeck();
+        Assert.True(Scenes.sound.neckCrackSound.isPlaying);
+        Assert.True(game.control.movementStick.activeSelf);
+        Assert.False(game.manager.mission5LevelFailTrigger.activeSelf);
+        Assert.Equal(1, deaths);
+    }
+
+    [Fact]
     public void Job17_HitboxesHurtTheOtherSideAndStandThePlayerUp()
     {
         GameScene game = Mission(4);

@@ -27,9 +27,9 @@ namespace admob
         public void removeBanner(string instanceName) { AdLog.Print("Admob.removeBanner", instanceName); }
         public void showBannerRelative(AdSize size, int position, int marginY, string instanceName) { AdLog.Print("Admob.showBannerRelative", size, position, marginY, instanceName); }
         public void loadInterstitial() { AdLog.Print("Admob.loadInterstitial"); }
-        public bool isInterstitialReady() { return interstitialReady; }
+        public bool isInterstitialReady() { AdLog.Print("Admob.isInterstitialReady"); return interstitialReady; }
         public void showInterstitial() { AdLog.Print("Admob.showInterstitial"); }
-        public bool isRewardedVideoReady() { return rewardedVideoReady; }
+        public bool isRewardedVideoReady() { AdLog.Print("Admob.isRewardedVideoReady"); return rewardedVideoReady; }
         public void showRewardedVideo() { AdLog.Print("Admob.showRewardedVideo"); }
     }
 }

@@ -11,7 +11,7 @@ namespace Heyzap
     {
         public static bool available;
         public static void Fetch() { AdLog.Print("HZInterstitialAd.Fetch"); }
-        public static bool IsAvailable() { return available; }
+        public static bool IsAvailable() { AdLog.Print("HZInterstitialAd.IsAvailable"); return available; }
         public static void Show() { AdLog.Print("HZInterstitialAd.Show"); }
     }
 
@@ -22,8 +22,8 @@ namespace Heyzap
         /// <summary>The listener last set; a test may call it with a state.</summary>
         public static AdDisplayListener listener;
         public static void Fetch() { AdLog.Print("HZIncentivizedAd.Fetch"); }
-        public static bool IsAvailable() { return available; }
+        public static bool IsAvailable() { AdLog.Print("HZIncentivizedAd.IsAvailable"); return available; }
         public static void Show() { AdLog.Print("HZIncentivizedAd.Show"); }
-        public static void SetDisplayListener(AdDisplayListener displayListener) { listener = displayListener; }
+        public static void SetDisplayListener(AdDisplayListener displayListener) { AdLog.Print("HZIncentivizedAd.SetDisplayListener"); listener = displayListener; }
     }
 }

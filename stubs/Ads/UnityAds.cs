@@ -18,7 +18,7 @@ namespace UnityEngine.Advertisements
         public static ShowResult? result;
 
         public static void Initialize(string gameId) { AdLog.Print("Advertisement.Initialize", gameId); }
-        public static bool IsReady(string placementId = null) { return ready; }
+        public static bool IsReady(string placementId = null) { AdLog.Print("Advertisement.IsReady", placementId); return ready; }
         public static void Show() { AdLog.Print("Advertisement.Show"); }
 
         public static void Show(string placementId, ShowOptions options)

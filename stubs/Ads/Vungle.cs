@@ -5,6 +5,6 @@ public static class Vungle
     public static bool available;
     public static void init(string appId, string[] placements) { AdLog.Print("Vungle.init", appId, string.Join(" ", placements)); }
     public static void loadAd(string placementID) { AdLog.Print("Vungle.loadAd", placementID); }
-    public static bool isAdvertAvailable(string placementID) { return available; }
+    public static bool isAdvertAvailable(string placementID) { AdLog.Print("Vungle.isAdvertAvailable", placementID); return available; }
     public static void playAd(string placementID) { AdLog.Print("Vungle.playAd", placementID); }
 }
