@@ -42,7 +42,7 @@ public class GameScene
     public DoorsScript doorOutside, doorInside;
     public EnterCodeMinigameScript keypad;
     public HackDoorScript hackDoor;
-    public Collider missionCompleteTrigger, exitTrigger, codeTrigger, hackTrigger, cover, cardPickup, keyDoor;
+    public Collider missionCompleteTrigger, codeTrigger, hackTrigger, cover, cardPickup, keyDoor;
     public EnemyAIScript guard, whistleGuard, fighter, secondFighter;
     public CameraDetectionScript securityCamera;
     public LaserDetectionScript laser;
@@ -411,7 +411,6 @@ public static class Scenes
         GameObject cover = Trigger("Cover Spot", area, new Vector3(2, 0, 2), "Cover");
         gm.mission10EntranceGate = Add<Animator>("Entrance Gate", area).gameObject;
         s.missionCompleteTrigger = gm.missionCompleteTrigger.GetComponent<Collider>();
-        s.exitTrigger = gm.level9FinishTrigger.GetComponent<Collider>();
         s.codeTrigger = gm.enterDoorCodeTrigger.GetComponent<Collider>();
         s.hackTrigger = gm.level7HackDoorTrigger.GetComponent<Collider>();
         s.cardPickup = gm.cardPickupPoint.GetComponent<Collider>();
