@@ -24,7 +24,6 @@ namespace UnityEngine.SceneManagement
         {
             foreach (GameObject g in Engine.objects.ToArray().Where(o => !o.transform.root.gameObject.keptOnLoad))
                 Engine.DestroyNow(g);
-            Engine.invokes.RemoveAll(i => i.target == null);
             active = sceneName;
             sceneLoaded?.Invoke(GetActiveScene(), LoadSceneMode.Single);
         }
