@@ -367,6 +367,7 @@ public static class Scenes
         for (int i = 0; i < patrol.Length; i++) enemy.patrolPoints[i] = Obj("Patrol Point", area, true, null, patrol[i]).transform;
         enemy.waitOnEachWaypoint = 1;
         enemy.onDeath.AddListener(Game.manager.CheckForEnemiesKilled);
+        enemy.onDeath.AddListener(enemy.DisablePoliceDetection);
         return enemy;
     }
 
@@ -447,7 +448,7 @@ public static class Scenes
         items.level5Items = new[] { guard, camera, gm.level7HackDoorTrigger, gm.cardPickupPoint, gm.mission5LevelFailTrigger };
         items.level6Items = new[] { fighter, s.officeTrigger.gameObject, s.car.gameObject };
         items.level7Items = new[] { fighter, second, camera };
-        items.level8Items = new[] { whistle, cover, fighter };
+        items.level8Items = new[] { whistle, cover, fighter, gm.cardPickupPoint };
         items.level9Items = new[] { fighter, second, camera };
         items.level10Items = new[] { s.laser.gameObject, fighter, gm.cardPickupPoint };
     }

@@ -67,8 +67,8 @@ public class DoorsScript : MonoBehaviour {
                     GameplayManager.instance.controlButtons.SetTrigger("Hide Controls");
                     AnalogLockpickScript.instance.lookTouchZone.SetActive(false);
                     AnalogLockpickScript.instance.canControl = true;
-                    // currDoor is set here and read by OpenDoor and HideAnalogMinigame to decide
-                    // which door and which side opens.
+                    // currDoor is set here, as in the branch below, and read by OpenDoor and
+                    // HideAnalogMinigame to decide which door and which side opens.
                     AnalogLockpickScript.instance.currDoor = this.gameObject;
                     ElementsAndPropsScript.instance.analogDoorLockPickMinigame.SetTrigger("Show Unlock Minigame");
                     TimerScript.instance.levelTimer.SetActive(false);
@@ -81,6 +81,7 @@ public class DoorsScript : MonoBehaviour {
                 else
                 {
                     AnalogLockpickScript.instance.canControl = false;
+                    AnalogLockpickScript.instance.currDoor = this.gameObject;
                     OpenDoor();
                 }
             }

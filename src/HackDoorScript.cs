@@ -199,33 +199,28 @@ public class HackDoorScript : MonoBehaviour
             StartCoroutine(coColumn5);
         }
 
-        // These create a fresh enumerator and stop it, which never matches the running coroutine;
-        // the running one is halted only by StopHackColumn.
+        // These stop the column's running step, so a column hacked right after a miss, whose
+        // step was started again, does not step on.
         if (hackButtons[0].transform.GetChild(0).GetComponent<Text>().text == "Hacked")
         {
-            coColumn1 = SwitchCharacterColumnOne();
             StopCoroutine(coColumn1);
         }
         if (hackButtons[1].transform.GetChild(0).GetComponent<Text>().text == "Hacked")
         {
-            coColumn2 = SwitchCharacterColumnTwo();
             StopCoroutine(coColumn2);
         }
         if (hackButtons[2].transform.GetChild(0).GetComponent<Text>().text == "Hacked")
         {
-            coColumn3 = SwitchCharacterColumnThree();
             StopCoroutine(coColumn3);
         }
 
         if (hackButtons[3].transform.GetChild(0).GetComponent<Text>().text == "Hacked")
         {
-            coColumn4 = SwitchCharacterColumnFour();
             StopCoroutine(coColumn4);
         }
 
         if (hackButtons[4].transform.GetChild(0).GetComponent<Text>().text == "Hacked")
         {
-            coColumn5 = SwitchCharacterColumnFive();
             StopCoroutine(coColumn5);
         }
     }

@@ -160,6 +160,7 @@ public class MenuSettingsManager : MonoBehaviour
         {
             soundLevel.fillAmount = PlayerPrefs.GetFloat("Sound Level");
             musicLevel.fillAmount = PlayerPrefs.GetFloat("Music Level");
+            AudioListener.volume = soundLevel.fillAmount;
             SoundManager.instance.menuBGMusic.volume = musicLevel.fillAmount;
             SoundManager.instance.gamePlayBGMusic.volume = musicLevel.fillAmount;
         }

@@ -89,11 +89,12 @@ public class PlayerControl : MonoBehaviour
             }
         }
 
-        // Every toggle, on or off, restores the standing capsule, camera height and crouch sprite,
-        // and clears crouch in the animator.
+        // Every toggle, on or off, stands the player up: it clears crouch in the field and the
+        // animator and restores the standing capsule, camera height and crouch sprite.
         if (CF2Input.GetKeyUp(KeyCode.LeftShift))
         {
             isRunning = !isRunning;
+            isCrouching = false;
             this.GetComponent<Animator>().SetBool("isRunning", isRunning);
             this.GetComponent<Animator>().SetBool("isCrouching", false);
 

@@ -83,6 +83,17 @@ public class CharacterTests : MissionTest
     }
 
     [Fact]
+    public void MissionEightStartsWithTheCodesWhosePickupOpensTheKeypadTrigger()
+    {
+        GameScene game = Mission(8);
+        Assert.True(game.cardPickup.gameObject.activeSelf);
+        Engine.KeyDown(KeyCode.E);
+        Touch(game.player, "OnTriggerStay", game.cardPickup);
+        Assert.True(game.codeTrigger.gameObject.activeSelf);
+        Assert.StartsWith("<color=orange>Codes Acquired</color>", game.objectives.objectiveText.text);
+    }
+
+    [Fact]
     public void TheKeyDoorAsksForTheKeyThenOpensWithIt()
     {
         GameScene game = Mission(5);
@@ -134,6 +145,19 @@ public class CharacterTests : MissionTest
         Assert.Equal(0, Time.timeScale);
         Engine.Run(1);
         Assert.True(game.manager.FailPanel.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void RunningAfterCrouchingStandsThePlayerUpSoAGuardSpotsThem()
+    {
+        GameScene game = Mission(2);
+        Engine.KeyUp(KeyCode.C);
+        Engine.Frame();
+        Engine.KeyUp(KeyCode.LeftShift);
+        Engine.Frame();
+        Engine.SetAxis("Vertical", 1);
+        Engine.Frame();
+        Assert.Equal("You have been spotted, Mission Failed", game.manager.failedReason.text);
     }
 
     [Fact]
@@ -222,6 +246,18 @@ public class CharacterTests : MissionTest
         Assert.True(game.control.movementStick.activeSelf);
         Assert.False(game.manager.mission5LevelFailTrigger.activeSelf);
         Assert.Equal(1, deaths);
+    }
+
+    [Fact]
+    public void AGuardKilledFromBehindInMissionFiveNoLongerSpotsThePlayer()
+    {
+        GameScene game = Mission(5);
+        Touch(game.player, "OnTriggerStay", game.guard.transform.Find("Assassinate Spot").GetComponent<Collider>());
+        game.player.Assass();
+        game.guard.CrackTheNeck();
+        Engine.SetAxis("Vertical", 1);
+        Engine.Run(1);
+        Assert.Equal("", game.manager.failedReason.text);
     }
 
     [Fact]

@@ -56,6 +56,22 @@ public class MenuTests : EngineTest
         Assert.Equal(2, PlayerPrefs.GetInt("Quality Level"));
     }
 
+    [Fact]
+    public void ASavedSoundLevelSetsTheListenerAndTheStepsMoveFromIt()
+    {
+        Scenes.Boot("Mission Select");
+        PlayerPrefs.SetFloat("Sound Level", 0.3f);
+        PlayerPrefs.SetFloat("Music Level", 0.7f);
+        SceneManager.LoadScene("Menu");
+        Engine.Frame();
+        MenuSettingsManager settings = Scenes.Menu.settings;
+
+        Assert.Equal(0.3f, AudioListener.volume, 3);
+        settings.SoundVolUp();
+        Assert.Equal(0.4f, AudioListener.volume, 3);
+        Assert.Equal(0.4f, settings.soundLevel.fillAmount, 3);
+    }
+
     [Theory]
     [InlineData(8192, 1024, "Low")]
     [InlineData(512, 4096, "Medium")]

@@ -83,7 +83,6 @@ public class MinigameTests : MissionTest
     {
         GameScene game = Mission(1);
         game.doorOutside.tag = game.doorInside.tag = "Unlocked";
-        game.lockpick.currDoor = game.doorInside.gameObject;
         Animator door = game.doorInside.GetComponentInParent<Animator>();
         Engine.KeyUp(KeyCode.E);
         Touch(game.doorInside, "OnTriggerStay", game.playerCollider);
@@ -98,6 +97,21 @@ public class MinigameTests : MissionTest
         Engine.Run(1.5f);
         Assert.True(game.doorOutside.GetComponent<BoxCollider>().enabled);
         Assert.True(game.doorInside.GetComponent<BoxCollider>().enabled);
+    }
+
+    [Fact]
+    public void AnUnlockedDoorSwingsByTheSideWhereEIsPressed()
+    {
+        GameScene game = Mission(1);
+        OpenLockpick(game);
+        for (int pin = 1; pin <= 5; pin++) Pick(game, game.lockPin);
+        Engine.Run(7.5f + 6.5f);
+        Animator door = game.doorInside.GetComponentInParent<Animator>();
+        Assert.True(door.GetBool("Close Hinge Door Inside"));
+        Assert.False(door.GetBool("Open Hinge Door Inside"));
+        Engine.KeyUp(KeyCode.E);
+        Touch(game.doorInside, "OnTriggerStay", game.playerCollider);
+        Assert.True(door.GetBool("Open Hinge Door Inside"));
     }
 
     static EnterCodeMinigameScript OpenKeypad(GameScene game)
@@ -220,6 +234,24 @@ public class MinigameTests : MissionTest
         string stoppedAt = hack.c1r3T.text;
         Engine.Run(0.6f);
         Assert.NotEqual(stoppedAt, hack.c1r3T.text);
+    }
+
+    [Fact]
+    public void AColumnHackedRightAfterAMissStaysOnItsTarget()
+    {
+        GameScene game = Mission(7);
+        HackDoorScript hack = OpenHack(game);
+        string target = hack.CorrectCodesStrings[0];
+        while (hack.c1r4T.text != target) Engine.Frame();
+        Engine.Frame();
+        hack.StopHackColumn(1);
+        Assert.Equal("Start", Label(hack, 1));
+        Engine.Run(0.6f);
+        Assert.Equal(target, hack.c1r3T.text);
+        hack.StopHackColumn(1);
+        Assert.Equal("Hacked", Label(hack, 1));
+        Engine.Run(1.6f);
+        Assert.Equal(target, hack.c1r3T.text);
     }
 
     [Fact]
