@@ -22,6 +22,7 @@ public class EnterCodeMinigameScript : MonoBehaviour
     public int userEnteredCode;
     public Animator screenEffectsAnimator;      //checking green/red screen effect
     private Animator ownAnimator;               //own animator for moving the whole Box
+    private bool entryChecked;                  //the last entry is still being shown, or was correct
 
     //Codes
     public Text[] codesInHand = new Text[4];
@@ -59,7 +60,14 @@ public class EnterCodeMinigameScript : MonoBehaviour
 
     public void CheckEnteredCode()
     {
-        // Throws FormatException if nothing has been typed yet, since the text is then empty.
+        // A press with nothing typed, before a wrong entry has cleared or after the right one is
+        // ignored.
+        if (maxDigits == 0 || entryChecked)
+        {
+            return;
+        }
+
+        entryChecked = true;
         userEnteredCode = System.Convert.ToInt32(codeInputText.text);
         
         if (userEnteredCode == correctCode)
@@ -139,6 +147,7 @@ public class EnterCodeMinigameScript : MonoBehaviour
         {
             codeInputText.text = string.Empty;
             maxDigits = 0;
+            entryChecked = false;
         }
     }
 

@@ -63,10 +63,10 @@ public class GameplaySettingsManager : MonoBehaviour
 
     public void GetSoundAndMusic()
     {
-        //Sound and Music
-        soundLevel.fillAmount = PlayerPrefs.GetFloat("Sound Level");
+        //Sound and Music, full when no level has been saved yet, as on the menu's first launch
+        soundLevel.fillAmount = PlayerPrefs.GetFloat("Sound Level", 1);
 
-        musicLevel.fillAmount = PlayerPrefs.GetFloat("Music Level");
+        musicLevel.fillAmount = PlayerPrefs.GetFloat("Music Level", 1);
     }
 
     /// <summary>

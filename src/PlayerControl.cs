@@ -127,7 +127,7 @@ public class PlayerControl : MonoBehaviour
             this.GetComponent<Animator>().SetTrigger("Walk Forward");
         }
 
-        if (CF2Input.GetKeyUp(KeyCode.X))
+        if (CF2Input.GetKeyUp(KeyCode.X) && enemy != null)
         {
             moveToAssassinatePoint = true;
         }

@@ -268,6 +268,7 @@ public class PlayerScript : MonoBehaviour {
         {
             assassinateSpot = null;
             PlayerControl.instance.enemy = null;
+            PlayerControl.instance.moveToAssassinatePoint = false;
             PlayerControl.instance.assassinateBtn.gameObject.SetActive(false);
             level2FailPoint.SetActive(true);
 
@@ -275,6 +276,7 @@ public class PlayerScript : MonoBehaviour {
         else if (other.gameObject.tag == "Cover")
         {
             PlayerControl.instance.coverBtn.SetActive(false);
+            inCover = false;
         }
         else if (other.gameObject.name == "Enter Door Code Trigger")
         {

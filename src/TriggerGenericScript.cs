@@ -55,7 +55,7 @@ public class TriggerGenericScript : MonoBehaviour
     private void OnTriggerExit(Collider other)
     {
 
-        if (GameManager.instance.selectedMission==6) // 6 is mission 7
+        if (GameManager.instance.selectedMission==6 && other.gameObject.tag == "Player") // 6 is mission 7
         {
             onExit.Invoke();
         }

@@ -37,12 +37,17 @@ public class CharacterTests : MissionTest
     public void AssassinationInMissionTwoKillsTheGuardAndOpensTheExit()
     {
         GameScene game = Mission(2);
+        Engine.KeyUp(KeyCode.X);
+        Engine.Run(0.04f);
         Collider spot = game.guard.transform.Find("Assassinate Spot").GetComponent<Collider>();
         Touch(game.player, "OnTriggerStay", spot);
         Assert.True(game.control.assassinateBtn.gameObject.activeSelf);
         Engine.KeyUp(KeyCode.X);
         Engine.Run(0.04f);
         Assert.True(game.player.GetComponent<Animator>().GetBool("Walk Forward"));
+        Touch(game.player, "OnTriggerExit", spot);
+        Engine.Frame();
+        Touch(game.player, "OnTriggerStay", spot);
 
         game.player.Assass();
         Assert.Equal(spot.transform.position, game.player.transform.position);
@@ -66,6 +71,15 @@ public class CharacterTests : MissionTest
         Touch(game.player, "OnTriggerStay", game.cover);
         Assert.True(game.player.GetComponent<Animator>().GetBool("To Cover"));
         Assert.True(game.control.whistleBtn.activeSelf);
+        Assert.False(game.control.movementStick.activeSelf);
+
+        Engine.KeyDown(KeyCode.E);
+        Touch(game.player, "OnTriggerStay", game.cover);
+        Assert.True(game.control.movementStick.activeSelf);
+        Touch(game.player, "OnTriggerExit", game.cover);
+        Touch(game.player, "OnTriggerEnter", game.cover);
+        Engine.KeyUp(KeyCode.E);
+        Touch(game.player, "OnTriggerStay", game.cover);
         Assert.False(game.control.movementStick.activeSelf);
     }
 

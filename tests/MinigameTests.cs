@@ -162,6 +162,7 @@ public class MinigameTests : MissionTest
         UnityEngine.UI.Text wrong = keypad.codesInHand.First(t => t.text != keypad.correctCode.ToString());
         Type(keypad, wrong.text);
         keypad.CheckEnteredCode();
+        keypad.CheckEnteredCode();
         Assert.Equal(Color.red, wrong.color);
         Assert.Equal("Tries Remaining: 3", keypad.triesRemainingText.text);
         Engine.Run(2.1f);

@@ -62,10 +62,12 @@ public class MissionFlowTests : MissionTest
     {
         GameScene game = Mission(2);
         game.manager.MissionPaused();
+        Assert.Equal(1, game.settings.musicLevel.fillAmount);
         float left = game.timer.time;
         Engine.Run(5);
         Assert.Equal(left, game.timer.time);
         game.manager.MissionUnpaused();
+        Assert.Equal(1, PlayerPrefs.GetFloat("Sound Level"));
         Engine.Run(3);
         Assert.InRange(game.timer.time, left - 3, left - 2);
     }
