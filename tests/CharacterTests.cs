@@ -1,11 +1,11 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 15 to 19: the player, the guards, melee hits, security and mission events.</summary>
+/// <summary>The player, the guards, melee hits, security and mission events.</summary>
 public class CharacterTests : MissionTest
 {
     [Fact]
-    public void Job15_CrouchRunAndComboKeysDriveThePlayer()
+    public void CrouchRunAndComboKeysDriveThePlayer()
     {
         GameScene game = Mission(2);
         Animator animator = game.player.GetComponent<Animator>();
@@ -144,7 +144,7 @@ public class CharacterTests : MissionTest
     }
 
     [Fact]
-    public void Job16_AGuardSpotsAStandingPlayerMovingWithinRangeButNotACrouchingOne()
+    public void AGuardSpotsAStandingPlayerMovingWithinRangeButNotACrouchingOne()
     {
         GameScene game = Mission(2);
         Engine.KeyUp(KeyCode.C);
@@ -275,7 +275,7 @@ public class CharacterTests : MissionTest
     }
 
     [Fact]
-    public void Job17_HitboxesHurtTheOtherSideAndStandThePlayerUp()
+    public void HitboxesHurtTheOtherSideAndStandThePlayerUp()
     {
         GameScene game = Mission(4);
         Touch(game.player.transform.Find("Hitbox Player"), "OnTriggerEnter", game.fighter.hitArea.transform);
@@ -292,7 +292,7 @@ public class CharacterTests : MissionTest
     }
 
     [Fact]
-    public void Job18_ASecurityCameraThatSeesThePlayerStopsAndFailsTheMission()
+    public void ASecurityCameraThatSeesThePlayerStopsAndFailsTheMission()
     {
         GameScene game = Mission(5);
         Touch(game.securityCamera, "OnTriggerEnter", game.playerCollider);
@@ -330,7 +330,7 @@ public class CharacterTests : MissionTest
     }
 
     [Fact]
-    public void Job19_TwoKillsInMissionSevenOpenTheHackDoor()
+    public void TwoKillsInMissionSevenOpenTheHackDoor()
     {
         GameScene game = Mission(7);
         for (int hit = 0; hit < 4; hit++) game.fighter.DecreaseHealth();

@@ -8,7 +8,7 @@ using Xunit;
 public class MenuTests : EngineTest
 {
     [Fact]
-    public void Job2_MainMenuPlaysMenuMusicShowsPaddedCashAndOpensLinks()
+    public void MainMenuPlaysMenuMusicShowsPaddedCashAndOpensLinks()
     {
         Scenes.Boot("Mission Select");
         PlayerPrefs.SetInt("Cash", 42);
@@ -34,7 +34,7 @@ public class MenuTests : EngineTest
     }
 
     [Fact]
-    public void Job3_MenuSettingsStartUnblurredStoreFirstLevelsAndSaveChanges()
+    public void MenuSettingsStartUnblurredStoreFirstLevelsAndSaveChanges()
     {
         Scenes.Boot();
         MenuSettingsManager settings = Scenes.Menu.settings;
@@ -106,7 +106,7 @@ public class MenuTests : EngineTest
     }
 
     [Fact]
-    public void Job4_MenuAdsRequestBannersAndAFinishedRewardedVideoPays500()
+    public void MenuAdsRequestBannersAndAFinishedRewardedVideoPays500()
     {
         Scenes.Boot();
         Assert.Contains("Admob.showBannerRelative(MediumRectangle, 1, 0, defaultBanner)", Printed);
@@ -145,7 +145,7 @@ public class MenuTests : EngineTest
     }
 
     [Fact]
-    public void Job5_MissionSelectShowsLocksAndAnUnlockedLevelGoesToTheLoadingScreen()
+    public void MissionSelectShowsLocksAndAnUnlockedLevelGoesToTheLoadingScreen()
     {
         Scenes.Boot("Mission Select");
         MissionSelectManager select = Scenes.MissionSelect.manager;
@@ -179,7 +179,7 @@ public class MenuTests : EngineTest
     }
 
     [Fact]
-    public void Job6_LoadingScreenRequestsAdsThenLoadsTheGame()
+    public void LoadingScreenRequestsAdsThenLoadsTheGame()
     {
         Scenes.Boot("LoadingScene");
         Assert.Contains("Admob.showBannerRelative(MediumRectangle, 1, 0, defaultBanner)", Printed);
@@ -190,7 +190,7 @@ public class MenuTests : EngineTest
     }
 
     [Fact]
-    public void Job20_TypewriterClearsTheTextThenTypesItAfterTheStartDelay()
+    public void TypewriterClearsTheTextThenTypesItAfterTheStartDelay()
     {
         Scenes.Boot();
         UnityEngine.UI.Text title = Scenes.Menu.title.GetComponent<UnityEngine.UI.Text>();
@@ -206,7 +206,7 @@ public class MenuTests : EngineTest
     }
 
     [Fact]
-    public void Job21_EveryNetworkStartsWhenTheMenuLoads()
+    public void EveryNetworkStartsWhenTheMenuLoads()
     {
         Scenes.Boot();
         foreach (string call in new[] { "Admob.initAdmob(admob-banner-id, admob-interstitial-id)", "Advertisement.Initialize(unity-game-id)",

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 12 to 14: doors and the analog lockpick, the code keypad, the hack lock.</summary>
+/// <summary>Doors and the analog lockpick, the code keypad, the hack lock.</summary>
 public class MinigameTests : MissionTest
 {
     static void OpenLockpick(GameScene game)
@@ -22,7 +22,7 @@ public class MinigameTests : MissionTest
     }
 
     [Fact]
-    public void Job12_FivePinsOpenTheLockedDoorAndResumeTheLevelTimer()
+    public void FivePinsOpenTheLockedDoorAndResumeTheLevelTimer()
     {
         GameScene game = Mission(1);
         Touch(game.doorOutside, "OnTriggerStay", game.playerCollider);
@@ -130,7 +130,7 @@ public class MinigameTests : MissionTest
     }
 
     [Fact]
-    public void Job13_TheRightCodeUnlocksTheDoorAndCompletesTheMission()
+    public void TheRightCodeUnlocksTheDoorAndCompletesTheMission()
     {
         GameScene game = Mission(3);
         EnterCodeMinigameScript keypad = OpenKeypad(game);
@@ -204,7 +204,7 @@ public class MinigameTests : MissionTest
     }
 
     [Fact]
-    public void Job14_FiveHackedColumnsHideThePuzzleAndMissionFourGoesOn()
+    public void FiveHackedColumnsHideThePuzzleAndMissionFourGoesOn()
     {
         GameScene game = Mission(4);
         HackDoorScript hack = OpenHack(game);

@@ -3,11 +3,11 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>Jobs 7 to 11 and 21: a mission's start, pause, timer, completion and failure.</summary>
+/// <summary>A mission's start, pause, timer, completion and failure.</summary>
 public class MissionFlowTests : MissionTest
 {
     [Fact]
-    public void Job7_MissionStartPlacesThePlayerSetsTheObjectiveAndEnablesItsItems()
+    public void MissionStartPlacesThePlayerSetsTheObjectiveAndEnablesItsItems()
     {
         GameScene game = Mission(3);
         Assert.Equal(game.manager.playerSpawnPoints[3].position, game.player.transform.position);
@@ -30,7 +30,7 @@ public class MissionFlowTests : MissionTest
     }
 
     [Fact]
-    public void Job8_EscapePausesWithSettingsAndAdsThenResumes()
+    public void EscapePausesWithSettingsAndAdsThenResumes()
     {
         GameScene game = Mission(2);
         PlayerPrefs.SetFloat("Sound Level", 0.4f);
@@ -73,7 +73,7 @@ public class MissionFlowTests : MissionTest
     }
 
     [Fact]
-    public void Job9_TimerCountsDownBeepsFromTenSecondsAndFailsAtZero()
+    public void TimerCountsDownBeepsFromTenSecondsAndFailsAtZero()
     {
         GameScene game = Mission(1);
         TimerScript timer = game.timer;
@@ -95,7 +95,7 @@ public class MissionFlowTests : MissionTest
     }
 
     [Fact]
-    public void Job10_MissionCompleteTriggerUnlocksTheNextLevelAndPays500()
+    public void MissionCompleteTriggerUnlocksTheNextLevelAndPays500()
     {
         GameScene game = Mission(1);
         PlayerPrefs.SetInt("Cash", 100);
@@ -113,7 +113,7 @@ public class MissionFlowTests : MissionTest
     }
 
     [Fact]
-    public void Job11_DetectionFailsTheMissionAndRestartReloadsFreshSingletons()
+    public void DetectionFailsTheMissionAndRestartReloadsFreshSingletons()
     {
         GameScene game = Mission(2);
         game.manager.OnPlayerDetection();
@@ -137,7 +137,7 @@ public class MissionFlowTests : MissionTest
     }
 
     [Fact]
-    public void Job21_InGameAdsShowTheFirstAvailableNetworkInEachScreensOrder()
+    public void InGameAdsShowTheFirstAvailableNetworkInEachScreensOrder()
     {
         GameScene game = Mission(2);
         Heyzap.HZInterstitialAd.available = true;

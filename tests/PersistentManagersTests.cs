@@ -5,7 +5,7 @@ using Xunit;
 public class PersistentManagersTests : EngineTest
 {
     [Fact]
-    public void Job1_LaterCopiesDestroyThemselvesAndTheFirstKeepsTheSelectionAcrossLoads()
+    public void LaterCopiesDestroyThemselvesAndTheFirstKeepsTheSelectionAcrossLoads()
     {
         Scenes.Boot("Menu", 4);
         GameManager copy = new GameObject("GameManager").AddComponent<GameManager>();
