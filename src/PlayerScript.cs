@@ -346,11 +346,7 @@ public class PlayerScript : MonoBehaviour {
             {
                 //player destroyed
                 health = 0;
-#if UNITY_EDITOR
                 GetComponent<Animator>().CrossFade("DIE", 0);
-#else
-                GetComponent<Animator>().CrossFade("DIE",0);
-#endif
 
 
 
